@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ContinueAudioActivator : MonoBehaviour
+{
+
+    void Start()
+    {
+        if (GameObject.Find("Background Music"))
+            GameObject.Find("Background Music").GetComponent<ContinueAudio>().PlayMusic(); 
+    }
+}

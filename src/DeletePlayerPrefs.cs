@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DeletePlayerPrefs : MonoBehaviour
+{
+
+    void OnEnable()
+    {
+        PlayerPrefs.DeleteAll();
+    }
+}

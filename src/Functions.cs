@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Functions : MonoBehaviour
+{
+
+    void Start()
+    {
+        Screen.orientation = ScreenOrientation.LandscapeLeft;
+
+        
+    }
+}
