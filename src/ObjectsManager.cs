@@ -41,6 +41,26 @@ public class ObjectsManager : MonoBehaviour
     public float HelpParticleZvalue = 4;
     public int MinimumTimeForAddingHelp = 40;
 
+    void Start()
+    {
+        for (int i = 0; i < transform.childCount; i++)
+            if (transform.GetChild(i).GetComponent<ObjectSelection>().AddingToList)
+                TotalScore += int.Parse(transform.GetChild(i).gameObject.tag);
+
+        StartCoroutine("CounterDown", time);
+    }
+
+    public void DeletePallette(int PalletteNumber)
+    {
+        DeletedObjectNumber++;
+
+        for (int i = 0; i < transform.childCount; i++)
+            if (transform.GetChild(i).gameObject.activeSelf && transform.GetChild(i).GetComponent<ObjectSelection>().AddingToList)
+                return;
+
+        StartCoroutine(Finish());
+    }
+
     IEnumerator CounterDown(int time)
     {
         while (time > 0)

@@ -11,9 +11,3 @@ public class SelectLevelOfDifficult : MonoBehaviour {
 	public void Main () {
 	}
 }
-
-[System.Serializable]
-public enum DifficultLevel {Easy, Normal, Hard, VeryHard, SuperHard, UltraHard};
-
-[System.Serializable]
-public enum DifficultLevels {Easy, Normal, Hard, VeryHard, SuperHard, UltraHard};
