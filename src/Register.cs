@@ -34,7 +34,7 @@ public class Register : MonoBehaviour {
 
 	public void Start () {
 
-		if(PlayerPrefs.GetString("SJ2ActivationCode") != string.Empty)
+		if(PlayerPrefs.GetString("SJ2ReferenceCode") != string.Empty)
 		{
 			Application.LoadLevel("1- MainPage");
 			var statusConfirm		=	new WWW("http://game-stats.example/GamerInitializing.php?from=" + PlayerPrefs.GetString("PlayerPhoneNumber") + "&to=SJ-Android-2");
