@@ -106,7 +106,7 @@ public class ObjectsManager : MonoBehaviour
         float temp;
         temp = new float();
         if (int.Parse(Score.text) > 0)
-            temp = 100 / (TotalScore / int.Parse(Score.text));
+            temp = 100 / ((float)TotalScore / int.Parse(Score.text));
         else
             temp = 0;
         
@@ -174,7 +174,7 @@ public class ObjectsManager : MonoBehaviour
 
     void FindActiveObject()
     {
-        if (int.Parse(HelpText.text) < 1 || time <= 10 || Finished)
+        if (int.Parse(HelpText.text) < 1 || time2 <= 10 || Finished)
             return;
 
         for (int i = 0; i < transform.childCount; i++)

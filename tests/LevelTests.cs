@@ -41,4 +41,41 @@ public class LevelTests : LevelScene
         Assert.False(Level.StarLeft.activeSelf);
         Assert.Equal(33, PlayerPrefs.GetInt("131Skill"));
     }
+
+    [Fact]
+    public void HelpPointsAtAnObjectForTimeButNotInTheLastTenSeconds()
+    {
+        Host.Run(0.1f);
+        Level.gameObject.SendMessage("FindActiveObject");
+        Assert.True(Level.HelpParticle.GetComponent<ParticleSystem>().isPlaying);
+        Assert.Equal(Objects[2].transform.position.x, Level.HelpParticle.position.x);
+        Assert.Equal("2", Level.HelpText.text);
+        Assert.Equal("00:33", Level.CanvasTime.text);
+
+        Host.Run(25);
+        Level.gameObject.SendMessage("FindActiveObject");
+        Assert.Equal("2", Level.HelpText.text);
+        Assert.False(Level.Stars.activeSelf);
+    }
+}
+
+public class GradingTests : LevelScene
+{
+    public GradingTests() : base(20, 20, 20, 40)
+    {
+    }
+
+    [Fact]
+    public void SixtyOutOfAHundredLosesOneStar()
+    {
+        Host.Run(0.1f);
+        for (int i = 0; i < 3; i++)
+            Objects[i].SendMessage("OnMouseDown");
+        Host.Run(61);
+
+        Assert.Equal(60, PlayerPrefs.GetInt("131Skill"));
+        Assert.False(Level.StarLeft.activeSelf);
+        Assert.True(Level.StarRight.activeSelf);
+        Assert.False(Level.TryIsNeeded.activeSelf);
+    }
 }

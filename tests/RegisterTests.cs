@@ -78,7 +78,10 @@ public class RegisterTests : Scene, IDisposable
     [Fact]
     public void AStoredReferenceCodeOpensTheGate()
     {
-        PlayerPrefs.SetString("SJ2ReferenceCode", "09121234567-1234");
+        billing.Paid = true;
+        Press("Subscribe", "09121234567");
+        Press("Confirm", "09121234567", "1234");
+        Application.LoadLevel("Empty");
         Program.BuildRegisterScreen(billing.Url);
         Host.Run(Host.Step);
         Assert.Equal("1- MainPage", Application.loadedLevelName);
