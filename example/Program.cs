@@ -46,7 +46,7 @@ public static class Program
         return register;
     }
 
-    static GameObject Hidden(string name)
+    public static GameObject Hidden(string name)
     {
         var panel = new GameObject(name);
         panel.SetActive(false);

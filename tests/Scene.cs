@@ -32,9 +32,7 @@ public abstract class Scene
 
     protected static GameObject Hidden(string name)
     {
-        var gameObject = new GameObject(name);
-        gameObject.SetActive(false);
-        return gameObject;
+        return Program.Hidden(name);
     }
 
     protected static string Printed(Action action)
