@@ -46,23 +46,24 @@ public sealed class BillingService : IDisposable
             return;
         }
         var request = context.Request;
+        var path = request.Url.AbsolutePath;
         var fields = HttpUtility.ParseQueryString(request.HttpMethod == "POST"
             ? new StreamReader(request.InputStream).ReadToEnd()
             : request.Url.Query);
         string status = "1", message = "unknown_path", reference = "";
-        if (request.Url.AbsolutePath == "/api/v2/subscription/subscribe")
+        if (path == "/api/v2/subscription/subscribe")
         {
             bool given = !string.IsNullOrEmpty(fields["user_number"]) && !string.IsNullOrEmpty(fields["service_code"]) && !string.IsNullOrEmpty(fields["product_code"]);
             status = given ? "0" : "2";
             message = given ? "pin_sent" : "missing_fields";
         }
-        else if (request.Url.AbsolutePath == "/api/v2/subscription/subscribe/confirm" || request.Url.AbsolutePath == "/api/v2/authentication/reference_code")
+        else if (path == "/api/v2/subscription/subscribe/confirm" || path == "/api/v2/authentication/reference_code")
         {
             status = Paid ? "0" : "3";
             message = Paid ? "paid" : "unpaid";
             reference = Paid ? fields["user_number"] + "-" + fields["pin"] : "";
         }
-        LastPath = request.Url.AbsolutePath;
+        LastPath = path;
         LastFields = fields;
         var body = Encoding.UTF8.GetBytes("{\"status\":\"" + status + "\",\"message\":\"" + message + "\",\"reference_code\":\"" + reference + "\"}");
         context.Response.ContentType = "application/json";
