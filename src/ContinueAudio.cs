@@ -7,7 +7,10 @@ public class ContinueAudio : MonoBehaviour
     void Awake()
     {
         if (GameObject.Find("Background Music") && GameObject.Find("Background Music") != transform.gameObject)
+        {
+            Destroy(transform.gameObject);
             return;
+        }
 
         DontDestroyOnLoad(transform.gameObject);
         Audio = transform.GetComponent<AudioSource>();

@@ -137,8 +137,11 @@ public class ScreenTests : Scene
         music.gameObject.AddComponent<ContinueAudio>();
         Host.Run(Host.Step);
         Application.LoadLevel("1- MainPage");
+        var again = Add<AudioSource>("Background Music");
+        again.gameObject.AddComponent<ContinueAudio>();
         Add<ContinueAudioActivator>("Music");
         Host.Run(Host.Step);
+        Assert.False(again.gameObject);
         Assert.True(music.isPlaying);
         music.gameObject.SendMessage("StopMusic");
         Assert.False(music.isPlaying);
