@@ -177,10 +177,12 @@ public class ObjectsManager : MonoBehaviour
         if (int.Parse(HelpText.text) < 1 || time2 <= 10 || Finished)
             return;
 
+        bool Shown = false;
         for (int i = 0; i < transform.childCount; i++)
         {
             if (transform.GetChild(i).gameObject.activeSelf == true && transform.GetChild(i).gameObject.GetComponent<ObjectSelection>().AddingToList == true & ((ObjectSelection)transform.GetChild(i).GetComponent(typeof(ObjectSelection))).PalletteNumber <= DeletedObjectNumber)
             {
+                Shown = true;
                 MoveCamera((int)transform.GetChild(i).position.y);
                 HelpParticle.position = new Vector3(transform.GetChild(i).position.x, HelpParticle.position.y, HelpParticle.position.z);
                 HelpParticle.position = new Vector3(HelpParticle.position.x, transform.GetChild(i).position.y, HelpParticle.position.z);
@@ -190,6 +192,8 @@ public class ObjectsManager : MonoBehaviour
                 ((ParticleSystem)HelpParticle.Find("CFXM4 Stars").gameObject.GetComponent(typeof(ParticleSystem))).Play();
             }
         }
+        if (!Shown)
+            return;
         HelpNumber--;
         HelpText.text = "" + HelpNumber;
         StopCoroutine("CounterDown");

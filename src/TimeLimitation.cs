@@ -112,6 +112,7 @@ public class TimeLimitation : MonoBehaviour {
 	public void AddFreeCoins() {
 		var	ExitingCoins					=	PlayerPrefs.GetInt("Coins");
 		PlayerPrefs.SetInt("Coins", ExitingCoins 					+ 1000);
+		Coins								=	ExitingCoins + 1000;
 	}
 
 	public void Main () {
