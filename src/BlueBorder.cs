@@ -12,18 +12,18 @@ public class BlueBorder : MonoBehaviour
 
     void Start()
     {
-        ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).enabled = false;
+        GetComponent<SpriteRenderer>().enabled = false;
     }
 
 
     void OnMouseEnter()
     {
-       ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).enabled = true;
+       GetComponent<SpriteRenderer>().enabled = true;
     }
 
     void OnMouseExit()
     {
-      ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).enabled = false;
+      GetComponent<SpriteRenderer>().enabled = false;
     }
 
     IEnumerator OnMouseOver()
@@ -41,8 +41,8 @@ public class BlueBorder : MonoBehaviour
             }
             else
             {
-                ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).enabled = false;
-                ((SpriteRenderer)OtherBlueBorder.GetComponent(typeof(SpriteRenderer))).enabled = false;
+                GetComponent<SpriteRenderer>().enabled = false;
+                OtherBlueBorder.GetComponent<SpriteRenderer>().enabled = false;
 
             }
         }
@@ -59,8 +59,8 @@ public class BlueBorder : MonoBehaviour
             }
             else
             {
-                ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).enabled = false;
-                ((SpriteRenderer)OtherBlueBorder.GetComponent(typeof(SpriteRenderer))).enabled = false;
+                GetComponent<SpriteRenderer>().enabled = false;
+                OtherBlueBorder.GetComponent<SpriteRenderer>().enabled = false;
             }
         }
     }

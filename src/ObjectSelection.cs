@@ -11,22 +11,22 @@ public class ObjectSelection : MonoBehaviour
     {
         gameObject.SetActive(false);
         UnityEngine.UI.Text Score;
-        Score = (UnityEngine.UI.Text)GameObject.Find("Score").GetComponent(typeof(UnityEngine.UI.Text));
+        Score = GameObject.Find("Score").GetComponent<UnityEngine.UI.Text>();
         int temp;
         temp = int.Parse(Score.text) + int.Parse(gameObject.tag);
         Score.text = "" + temp;
         if (PalletteNumber >0)
-            ((ObjectsManager)GameObject.Find("Objects").GetComponent(typeof(ObjectsManager))).DeletePallette(PalletteNumber);
+            GameObject.Find("Objects").GetComponent<ObjectsManager>().DeletePallette(PalletteNumber);
 
         #region HelpPart
-        MoveParticle = ((ObjectsManager)transform.root.GetComponent(typeof(ObjectsManager))).MoveParticle;
+        MoveParticle = transform.root.GetComponent<ObjectsManager>().MoveParticle;
         MoveParticle.transform.position = new Vector3(transform.position.x, MoveParticle.transform.position.y, MoveParticle.transform.position.z);
         MoveParticle.transform.position = new Vector3(MoveParticle.transform.position.x, transform.position.y, MoveParticle.transform.position.z);
         MoveParticle.transform.position = new Vector3(MoveParticle.transform.position.x, MoveParticle.transform.position.y, 
-            ((ObjectsManager)transform.root.GetComponent(typeof(ObjectsManager))).HelpParticleZvalue);
+            transform.root.GetComponent<ObjectsManager>().HelpParticleZvalue);
         
         MoveParticle.gameObject.SetActive(true);
-        ((ParticleSystem)MoveParticle.gameObject.GetComponent(typeof(ParticleSystem))).Play();
+        MoveParticle.gameObject.GetComponent<ParticleSystem>().Play();
         #endregion
     }
 }

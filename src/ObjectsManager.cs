@@ -123,7 +123,7 @@ public class ObjectsManager : MonoBehaviour
         else
         {
             WinParticle.SetActive(true);
-            ((ParticleSystem)WinParticle.GetComponent(typeof(ParticleSystem))).Play();
+            WinParticle.GetComponent<ParticleSystem>().Play();
         }
 
         string LN = null;
@@ -180,7 +180,7 @@ public class ObjectsManager : MonoBehaviour
         bool Shown = false;
         for (int i = 0; i < transform.childCount; i++)
         {
-            if (transform.GetChild(i).gameObject.activeSelf == true && transform.GetChild(i).gameObject.GetComponent<ObjectSelection>().AddingToList == true & ((ObjectSelection)transform.GetChild(i).GetComponent(typeof(ObjectSelection))).PalletteNumber <= DeletedObjectNumber)
+            if (transform.GetChild(i).gameObject.activeSelf == true && transform.GetChild(i).gameObject.GetComponent<ObjectSelection>().AddingToList == true & transform.GetChild(i).GetComponent<ObjectSelection>().PalletteNumber <= DeletedObjectNumber)
             {
                 Shown = true;
                 MoveCamera((int)transform.GetChild(i).position.y);
@@ -188,8 +188,8 @@ public class ObjectsManager : MonoBehaviour
                 HelpParticle.position = new Vector3(HelpParticle.position.x, transform.GetChild(i).position.y, HelpParticle.position.z);
                 HelpParticle.position = new Vector3(HelpParticle.position.x, HelpParticle.position.y, HelpParticleZvalue);
                 HelpParticle.gameObject.SetActive(true);
-                ((ParticleSystem)HelpParticle.gameObject.GetComponent(typeof(ParticleSystem))).Play();
-                ((ParticleSystem)HelpParticle.Find("CFXM4 Stars").gameObject.GetComponent(typeof(ParticleSystem))).Play();
+                HelpParticle.gameObject.GetComponent<ParticleSystem>().Play();
+                HelpParticle.Find("CFXM4 Stars").gameObject.GetComponent<ParticleSystem>().Play();
             }
         }
         if (!Shown)
@@ -208,9 +208,9 @@ public class ObjectsManager : MonoBehaviour
         }
     }
 
-    IEnumerator AddHelp(object time)
+    IEnumerator AddHelp(float time)
     {
-        yield return new WaitForSeconds(System.Convert.ToSingle(time));
+        yield return new WaitForSeconds(time);
         HelpNumber ++;
         HelpText.text = "" + HelpNumber;
     }

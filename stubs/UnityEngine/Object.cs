@@ -1,6 +1,5 @@
 // A plain stand-in for the Unity engine, which hosts these scripts and is not rebuilt here:
 // objects, components and transforms, with only the members that the scripts call.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -93,11 +92,6 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return components.FirstOrDefault(type.IsInstanceOfType);
-        }
-
         public T AddComponent<T>() where T : Component, new()
         {
             var component = new T();
@@ -130,11 +124,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
         }
     }
 
