@@ -38,9 +38,7 @@ public class LoadLevel : MonoBehaviour
                 Application.LoadLevel(LevelName);
             else if(PlayerPrefs.GetInt("Coins") >= Coins)
             {
-                int C = PlayerPrefs.GetInt("Coins") - Coins;
-
-                PlayerPrefs.SetInt("Coins", C);
+                PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") - Coins);
                 PlayerPrefs.SetInt(LevelNumber.ToString() + LevelDifficult + "Score", 1);
                 Application.LoadLevel(LevelName);
             }

@@ -10,11 +10,8 @@ public class ObjectSelection : MonoBehaviour
     void OnMouseDown()
     {
         gameObject.SetActive(false);
-        UnityEngine.UI.Text Score;
-        Score = GameObject.Find("Score").GetComponent<UnityEngine.UI.Text>();
-        int temp;
-        temp = int.Parse(Score.text) + int.Parse(gameObject.tag);
-        Score.text = "" + temp;
+        UnityEngine.UI.Text Score = GameObject.Find("Score").GetComponent<UnityEngine.UI.Text>();
+        Score.text = "" + (int.Parse(Score.text) + int.Parse(gameObject.tag));
         if (PalletteNumber >0)
             GameObject.Find("Objects").GetComponent<ObjectsManager>().DeletePallette(PalletteNumber);
 

@@ -31,7 +31,7 @@ public class ObjectsManager : MonoBehaviour
     int TotalScore;
     int ExtraScore;
 
-    int DeletedObjectNumber = 7 + 0 * 0;
+    int DeletedObjectNumber = 7;
 
     public GameObject MoveParticle;
     public UnityEngine.UI.Text Score;
@@ -104,7 +104,6 @@ public class ObjectsManager : MonoBehaviour
         StopCoroutine("CounterDown");
 
         float temp;
-        temp = new float();
         if (int.Parse(Score.text) > 0)
             temp = 100 / ((float)TotalScore / int.Parse(Score.text));
         else
@@ -240,8 +239,7 @@ public class ObjectsManager : MonoBehaviour
         }
         else
         {
-            int a = ObjectY;
-            Camera.main.transform.position = new Vector3(Camera.main.transform.position.x, a, Camera.main.transform.position.z);
+            Camera.main.transform.position = new Vector3(Camera.main.transform.position.x, ObjectY, Camera.main.transform.position.z);
 
             BlueBorderTop.position = new Vector3(BlueBorderTop.position.x, Camera.main.transform.position.y + 2.86f, BlueBorderTop.position.z);
             BlueBorderBottom.position = new Vector3(BlueBorderBottom.position.x, Camera.main.transform.position.y - 1.5f, BlueBorderBottom.position.z);
