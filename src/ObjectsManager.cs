@@ -66,7 +66,7 @@ public class ObjectsManager : MonoBehaviour
         while (time > 0)
         {
             time--;
-            time2 = time;
+            TimeLeft = time;
 
             Minute = time / 60;
             Second = time - 60 * Minute;
@@ -94,7 +94,7 @@ public class ObjectsManager : MonoBehaviour
     int Second;
     string FMinute = string.Empty;
     string FSecond = string.Empty;
-    int time2;
+    int TimeLeft;
     bool Finished;
 
     IEnumerator Finish()
@@ -103,19 +103,19 @@ public class ObjectsManager : MonoBehaviour
 
         StopCoroutine("CounterDown");
 
-        float temp;
+        float Skill;
         if (int.Parse(Score.text) > 0)
-            temp = 100 / ((float)TotalScore / int.Parse(Score.text));
+            Skill = 100 / ((float)TotalScore / int.Parse(Score.text));
         else
-            temp = 0;
+            Skill = 0;
         
-        if (temp <34)
+        if (Skill <34)
         {
             StarLeft.SetActive(false);
             StarRight.SetActive(false);
             TryIsNeeded.SetActive(true);
         }
-        else if (temp >= 34 & temp < 67)
+        else if (Skill >= 34 & Skill < 67)
         {
             StarLeft.SetActive(false);
         }
@@ -157,7 +157,7 @@ public class ObjectsManager : MonoBehaviour
             BackLevel = "3- SelectLevel";
         }
 
-        PlayerPrefs.SetInt(LN + "Skill", (int)temp);
+        PlayerPrefs.SetInt(LN + "Skill", (int)Skill);
         PlayerPrefs.SetInt(LN + "Score", int.Parse(Score.text));
         PlayerPrefs.Save();
 
@@ -173,7 +173,7 @@ public class ObjectsManager : MonoBehaviour
 
     void FindActiveObject()
     {
-        if (int.Parse(HelpText.text) < 1 || time2 <= 10 || Finished)
+        if (int.Parse(HelpText.text) < 1 || TimeLeft <= 10 || Finished)
             return;
 
         bool Shown = false;
@@ -196,9 +196,9 @@ public class ObjectsManager : MonoBehaviour
         HelpNumber--;
         HelpText.text = "" + HelpNumber;
         StopCoroutine("CounterDown");
-        int Re = 10 + 5 * (3 - HelpNumber);
-        time2 -= 10 + Re;
-        StartCoroutine("CounterDown", time2);
+        int ExtraPenalty = 10 + 5 * (3 - HelpNumber);
+        TimeLeft -= 10 + ExtraPenalty;
+        StartCoroutine("CounterDown", TimeLeft);
 
         if (HelpNumber == 0 && AddedHelpNumber < 2)
         {

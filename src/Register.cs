@@ -113,11 +113,11 @@ public class Register : MonoBehaviour {
 			form.AddField("service_code",			ServiceCode);
 			form.AddField("product_code",			ProductCode);
 			form.AddField("pin",					ActivationCode);
-			var CofirmResult		=	new WWW(ConfirmURL, form);
-			yield 					return	CofirmResult;
+			var ConfirmResult		=	new WWW(ConfirmURL, form);
+			yield 					return	ConfirmResult;
 
 			var ConfirmResults		=	new UnityScript.Lang.Array();
-			var Results				=	CofirmResult.text.Split(","[0]);
+			var Results				=	ConfirmResult.text.Split(","[0]);
 
 			for(int I = 0; I < Results.Length; I++)
 			{
@@ -129,7 +129,7 @@ public class Register : MonoBehaviour {
 					ConfirmResults.Push(Results[I].Substring(TakePoint, Results[I].Length - (TakePoint + 1)));
 			}
 
-			if(string.IsNullOrEmpty(CofirmResult.error) && "0".Equals(ConfirmResults[0]))
+			if(string.IsNullOrEmpty(ConfirmResult.error) && "0".Equals(ConfirmResults[0]))
 			{
 				PlayerPrefs.SetString("SJ2ReferenceCode", ConfirmResults[2].ToString());
 

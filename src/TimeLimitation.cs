@@ -110,9 +110,9 @@ public class TimeLimitation : MonoBehaviour {
 	}
 
 	public void AddFreeCoins() {
-		var	ExitingCoins					=	PlayerPrefs.GetInt("Coins");
-		PlayerPrefs.SetInt("Coins", ExitingCoins 					+ 1000);
-		Coins								=	ExitingCoins + 1000;
+		var	ExistingCoins					=	PlayerPrefs.GetInt("Coins");
+		PlayerPrefs.SetInt("Coins", ExistingCoins 					+ 1000);
+		Coins								=	ExistingCoins + 1000;
 	}
 
 	public void Main () {
