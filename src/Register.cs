@@ -64,7 +64,7 @@ public class Register : MonoBehaviour {
 			yield 					return	SubscribeResult;
 
 			var Result				=	new UnityScript.Lang.Array();
-			var ResultValues		=	SubscribeResult.text.Split(","[0]);
+			var ResultValues		=	SubscribeResult.text.Split(',');
 
 			for(int I = 0; I < ResultValues.Length; I++)
 			{
@@ -117,7 +117,7 @@ public class Register : MonoBehaviour {
 			yield 					return	ConfirmResult;
 
 			var ConfirmResults		=	new UnityScript.Lang.Array();
-			var Results				=	ConfirmResult.text.Split(","[0]);
+			var Results				=	ConfirmResult.text.Split(',');
 
 			for(int I = 0; I < Results.Length; I++)
 			{
@@ -166,7 +166,7 @@ public class Register : MonoBehaviour {
 			print (ResultReferenceGet.text);
 
 			var ConfirmResults		=	new UnityScript.Lang.Array();
-			var Results				=	ResultReferenceGet.text.Split(","[0]);
+			var Results				=	ResultReferenceGet.text.Split(',');
 
 			for(int I = 0; I < Results.Length; I++)
 			{
